@@ -7,7 +7,8 @@ page() { curl -s "http://127.0.0.1:8080/rl/new_rl.aspx$1" | grep -E '^in_cont\[|
 for i in $(seq 60); do page | grep -q in_cont && break; sleep 1; done
 pass=0 fail=0
 check() {
-	if [ "$(page "$1")" = "$2" ]; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL $1: $(page "$1")"; fi
+	got=$(page "$1")
+	if [ "$got" = "$2" ]; then pass=$((pass + 1)); else fail=$((fail + 1)); echo "FAIL $1: $got"; fi
 }
 daily='in_cont["2006-05-08"]=2 in_cont["2006-05-09"]=3 in_cont["2006-05-10"]=4 '
 check '?id=3' "${daily}var id = \"3\"; "
