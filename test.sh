@@ -14,5 +14,7 @@ daily='in_cont["2006-05-08"]=2 in_cont["2006-05-09"]=3 in_cont["2006-05-10"]=4 '
 check '?id=3' "${daily}var id = \"3\"; "
 check '?PaperType=daily' "${daily}var id = \"1\"; "
 check '' 'in_cont["2006-05-07"]=1 var id = "1"; '
+check '?id=9' 'var id = "9"; '
+[ $(ss -Htn state established sport = :1433 | wc -l) -lt 3 ] || { fail=$((fail + 1)); echo "FAIL connections left open"; }
 echo "$pass passed, $fail failed"
 [ $fail = 0 ]

@@ -13,7 +13,9 @@ namespace rl
 {
 	public class new_rl : System.Web.UI.Page
 	{
+		[ThreadStatic]
 		private static string jsArray = null;
+		[ThreadStatic]
 		private static string peperID = null;
 
 		private void Page_Load(object sender, System.EventArgs e)
@@ -43,14 +45,18 @@ namespace rl
 					Pdate = sr["publishDate"].ToString();
 					paperId = sr["id"].ToString();
 				}
-				pmatch= Regex.Match(Pdate,@"([0-9]{4})-([0-9]{1,2})-([0-9]{1,2})");
-				psdates=re.Split(pmatch.ToString());
-				tyear = psdates[0].ToString();
-				tmonth=psdates[1].ToString();
-				tday=psdates[2].ToString();
+				if(Pdate!=null)
+				{
+					pmatch= Regex.Match(Pdate,@"([0-9]{4})-([0-9]{1,2})-([0-9]{1,2})");
+					psdates=re.Split(pmatch.ToString());
+					tyear = psdates[0].ToString();
+					tmonth=psdates[1].ToString();
+					tday=psdates[2].ToString();
+				}
 			}
 			//通过报纸类型按日期取出该类型的所有报纸
 			sqls = "SELECT * FROM tb_paper WHERE paperType='" + (paperType == null ? null : paperType.Replace("'", "''")) + "' ORDER BY publishDate DESC";
+			sr.Close();
 			sr = ADOX.ReturnReader(sqls);
 			string JSARR=null;
 			while (sr.Read())
@@ -69,6 +75,7 @@ namespace rl
                     tday="0"+tday;
 				JSARR=JSARR + "in_cont[\"" + tyear + "-" + tmonth + "-" + tday + "\"]=" + sr["id"].ToString() + "\n";
 			}
+			sr.Close();
 			new_rl.setJsArray(JSARR);
 			new_rl.setPeperID(paperId);
 		}
