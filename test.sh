@@ -1,5 +1,5 @@
 #!/bin/bash
-# One check a job of the page, over HTTP against the sample rows of src/db/tb_paper.sql.
+# Checks of the page over HTTP, against the sample rows of src/db/tb_paper.sql.
 cd "$(dirname "$0")"
 ./start.sh > /tmp/new_rl.log 2>&1 &
 trap "kill $!" EXIT
