@@ -49,9 +49,9 @@ namespace rl
 				{
 					pmatch= Regex.Match(Pdate,@"([0-9]{4})-([0-9]{1,2})-([0-9]{1,2})");
 					psdates=re.Split(pmatch.ToString());
-					tyear = psdates[0].ToString();
-					tmonth=psdates[1].ToString();
-					tday=psdates[2].ToString();
+					tyear = psdates[0];
+					tmonth=psdates[1];
+					tday=psdates[2];
 				}
 			}
 			//通过报纸类型按日期取出该类型的所有报纸
@@ -66,9 +66,9 @@ namespace rl
 				//拆分报纸日期
 				 pmatch= Regex.Match(Pdate,@"([0-9]{4})-([0-9]{1,2})-([0-9]{1,2})");
 				 psdates=re.Split(pmatch.ToString());
-				 tyear = psdates[0].ToString();
-				 tmonth=psdates[1].ToString();
-				 tday=psdates[2].ToString();
+				 tyear = psdates[0];
+				 tmonth=psdates[1];
+				 tday=psdates[2];
 				if(tmonth.Length<2)
 					tmonth="0"+tmonth;
 				if(tday.Length<2)
